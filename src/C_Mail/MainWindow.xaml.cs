@@ -52,13 +52,14 @@ namespace C_Mail {
                             email.Priority = mailPriority;
 
                             // A null IsChecked counts as checked. If the file is missing, the
-                            // error box is shown but the send still goes ahead without the
-                            // attachment.
+                            // error box is shown and nothing is sent, so the input stays.
                             if (ATTAC.IsChecked ?? true) {
                                 if (File.Exists(ATTA.Text))
                                     email.Attachments.Add(new Attachment(ATTA.Text));
-                                else
+                                else {
                                     CMAILERR(3);
+                                    return;
+                                }
                             }
 
                             // Port 587 with EnableSsl set means the client connects in plain text
