@@ -14,8 +14,7 @@ namespace C_Mail {
         private void BROWSE_Click(object sender, RoutedEventArgs e) {
             var ofd = new Microsoft.Win32.OpenFileDialog();
             if (ofd.ShowDialog() == true) {
-                var path = ofd.FileName;
-                ATTA.Text = path;
+                ATTA.Text = ofd.FileName;
             }
         }
         private void Send_Click(object sender, RoutedEventArgs e) {
@@ -65,7 +64,7 @@ namespace C_Mail {
                             // Port 587 with EnableSsl set means the client connects in plain text
                             // and upgrades through STARTTLS before it sends credentials.
                             using (var smtpClient = new SmtpClient("smtp.gmail.com", 587)) {
-                                smtpClient.Credentials = (ICredentialsByHost)new NetworkCredential(from, pass);
+                                smtpClient.Credentials = new NetworkCredential(from, pass);
                                 smtpClient.EnableSsl = true;
                                 smtpClient.Send(email);
                             }
